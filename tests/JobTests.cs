@@ -116,7 +116,7 @@ public class JobTests
         Put("enemigo", 10);
         Press(OVRInput.Controller.RTouch);
         Frames(2);
-        Assert.Equal(1, Count("enemigo"));
+        Assert.Equal(2, Count("pared") + Count("enemigo"));
     }
 
     [Fact]
