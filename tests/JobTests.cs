@@ -110,6 +110,7 @@ public class JobTests
         Frames(2);
         Assert.Contains("sound disparo", log.ToString());
         Assert.Equal(0, Count("bala"));
+        Assert.Equal(1, Count("enemigo"));
         Engine.NewScene();
         Gun<dispara>("bala");
         Put("pared", 5);
