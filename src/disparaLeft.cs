@@ -47,8 +47,7 @@ public class disparaLeft : MonoBehaviour
          if (bala != null)
         {
             
-            GameObject tmpBala;
-            tmpBala = Instantiate(bala, balaPosicion.position, balaPosicion.rotation);
+            Instantiate(bala, balaPosicion.position, balaPosicion.rotation);
             shoot ();
         }
     }
