@@ -26,13 +26,9 @@ public class dispara : MonoBehaviour
 
     void Update()
     {
-        bool click = false;
         // GetDown is true only on the frame the right trigger is pressed, so holding it fires
         // once.
-        if(OVRInput.GetDown(OVRInput.Button.PrimaryIndexTrigger, OVRInput.Controller.RTouch)){
-            click = true;
-        }
-        if(click== true)
+        if(OVRInput.GetDown(OVRInput.Button.PrimaryIndexTrigger, OVRInput.Controller.RTouch))
         {
             comienzaDisparo();
             AudioSource.PlayClipAtPoint(disparo,transform.position, 1.0f);

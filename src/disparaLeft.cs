@@ -25,13 +25,9 @@ public class disparaLeft : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        bool click = false;
         // Left-hand copy: only the left controller's trigger fires, once per press because GetDown
         // reports just the press frame.
-        if(OVRInput.GetDown(OVRInput.Button.PrimaryIndexTrigger, OVRInput.Controller.LTouch)){
-            click = true;
-        }
-        if(click== true)
+        if(OVRInput.GetDown(OVRInput.Button.PrimaryIndexTrigger, OVRInput.Controller.LTouch))
         {
             comienzaDisparo();
             AudioSource.PlayClipAtPoint(disparo,transform.position, 1.0f);
