@@ -55,7 +55,7 @@ void shoot()
         Ray ray = new Ray(start, direction);
         RaycastHit hitInfo;
 
-        // The hit comes from this instant ray, not from the spawned bullet, so a kill lands the
+        // The hit comes from this instant ray, not from the spawned bullet, so the enemy is hit the
         // same frame the trigger is pressed.
         if (Physics.Raycast(ray, out hitInfo, Mathf.Infinity))
 

@@ -56,7 +56,7 @@ void shoot()
         RaycastHit hitInfo;
 
         // Kills come from this unlimited-range ray rather than the bullet, so an enemy behind the
-        // barrel dies instantly on press.
+        // barrel is hit on press.
         if (Physics.Raycast(ray, out hitInfo, Mathf.Infinity))
 
         {
